@@ -159,9 +159,8 @@ private CameraBehavior cam;
 		}
 	}
 	
-	void OnTriggerEnter(Collider coll){
+	void OnTriggerEnter2D(Collider2D coll){
 		if(coll.gameObject.layer == 12){
-			// Uses 3D trigger callback, so it fires only for 3D colliders.
 			health--;
 		}
 	}
