@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Swings as a hero's weapon does; EnemyWeaponCollision reads and clears its hitting.
+public class EnemyWeapon : HeroWeapon {
+}
