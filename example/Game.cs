@@ -1,7 +1,5 @@
-// The start: does what Unity does for these scripts. It builds the four levels that they load by name as
-// objects in code, hands them to the engine stand-in and runs frames. Each line of standard input is
-// "<frames> [KeyCode ...]", the keys held for those frames; after it a status line is printed, and a
-// line whenever a level loads.
+// The start: builds the four levels that the scripts load by name and runs frames, one line of standard
+// input "<frames> [KeyCode ...]" at a time, printing a status line after each.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -42,7 +40,9 @@ public static class Game {
 		return status;
 	}
 
-	// Heroes walk right from x 1 past three enemies, a hazard and a pit to the level's end at x 240.
+	static GameObject hit, die, dash;
+
+	// From x 1 right past three enemies, a hazard and a pit to the level's end at x 240.
 	static void MainScene() {
 		new GameObject("GameManager").AddComponent<GameManager>();
 		var cam = new GameObject("Main Camera");
@@ -58,9 +58,9 @@ public static class Game {
 		sign.AddComponent<Renderer>();
 		sign.AddComponent<DestroyOffScreen>().target = sign;
 
-		var hit = Particle("Hit");
-		var die = Particle("Die");
-		var dash = Particle("Dash");
+		hit = Particle("Hit");
+		die = Particle("Die");
+		dash = Particle("Dash");
 		var axe = Prefab("Axe", 2);
 		axe.AddComponent<BarbarianAxe>().particle = hit;
 		var fireball = Prefab("Fireball", 0);
@@ -70,23 +70,18 @@ public static class Game {
 		bomb.particle = hit;
 		bomb.hitMask = 1 << 9;
 
-		var knight = Hero("Knight", 1, 2, null, die, dash);
+		var knight = Hero("Knight", 1, 2, null);
 		var blade = Swing<HeroWeapon>(knight.gameObject).AddComponent<WeaponCollision>();
 		blade.HB = knight;
 		blade.particle = hit;
-		Hero("Barbarian", 2, 3, axe, die, dash);
-		Hero("Mage", 3, 2, fireball, die, dash);
+		Hero("Barbarian", 2, 3, axe);
+		Hero("Mage", 3, 2, fireball);
 
-		var soldier = Enemy("Soldier", 12, die);
-		var sword = Swing<EnemyWeapon>(soldier.gameObject).AddComponent<EnemyWeaponCollision>();
-		sword.EB = soldier;
-		sword.particle = hit;
-		Enemy("Skeleton", 20, die).projectile = bomb.gameObject;
-		var spiked = Enemy("Spiked", 28, die);
-		var spikes = Box("Spikes", 0, 0, 1.4f, 1.4f, 0, true, spiked.gameObject).AddComponent<EnemyWeaponCollision>();
-		spikes.continuous = true;
-		spikes.EB = spiked;
-		spikes.particle = hit;
+		var soldier = Enemy("Soldier", 12);
+		Hurts(Swing<EnemyWeapon>(soldier.gameObject), soldier);
+		Enemy("Skeleton", 20).projectile = bomb.gameObject;
+		var spiked = Enemy("Spiked", 28);
+		Hurts(Box("Spikes", 0, 0, 1.4f, 1.4f, 0, true, spiked.gameObject), spiked).continuous = true;
 	}
 
 	static GameObject Box(string name, float x, float y, float width, float height, int layer = 0, bool trigger = false, GameObject parent = null) {
@@ -108,7 +103,7 @@ public static class Game {
 		return o;
 	}
 
-	static HeroBehavior Hero(string name, float x, int power, GameObject projectile, GameObject die, GameObject dash) {
+	static HeroBehavior Hero(string name, float x, int power, GameObject projectile) {
 		var o = Body(name, x, 9);
 		o.tag = "Heroes";
 		var hero = o.AddComponent<HeroBehavior>();
@@ -123,13 +118,20 @@ public static class Game {
 		return hero;
 	}
 
-	static EnemyBehavior Enemy(string name, float x, GameObject die) {
+	static EnemyBehavior Enemy(string name, float x) {
 		var enemy = Body(name, x, 11).AddComponent<EnemyBehavior>();
 		enemy.speed = 0.15f;
 		enemy.power = 1;
 		enemy.health = 6;
 		enemy.dieParticle = die;
 		return enemy;
+	}
+
+	static EnemyWeaponCollision Hurts(GameObject weapon, EnemyBehavior owner) {
+		var hurts = weapon.AddComponent<EnemyWeaponCollision>();
+		hurts.EB = owner;
+		hurts.particle = hit;
+		return hurts;
 	}
 
 	// A Weapon_Pivot holding the weapon, and a blade before it that the pivot sweeps.

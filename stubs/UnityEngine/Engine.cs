@@ -3,18 +3,12 @@ namespace UnityEngine {
 
 public static class Engine {
 	public static List<GameObject> objects = new();
-	// One builder for each level name, handed in by the start.
 	public static Dictionary<string, Action> levels = new();
 	internal static List<Timer> timers = new();
 	internal static double now;
 	internal static string pending;
 
-	internal class Timer {
-		public MonoBehaviour who;
-		public string method;
-		public double due;
-		public float rate;
-	}
+	internal record Timer(MonoBehaviour who, string method, double due, float rate);
 
 	public static void Load(string level) {
 		objects.Clear();
@@ -24,7 +18,6 @@ public static class Engine {
 		levels[level]();
 	}
 
-	// One frame is one physics step, in Unity's order.
 	public static void Frame(params KeyCode[] held) {
 		Input.Hold(held);
 		Wake(Alive<MonoBehaviour>());
@@ -39,10 +32,7 @@ public static class Engine {
 		foreach (var t in timers.ToArray()) if (t.due <= now + 1e-6) {
 			timers.Remove(t);
 			if (!t.who) continue;
-			if (t.rate > 0) {
-				t.due += t.rate;
-				timers.Add(t);
-			}
+			if (t.rate > 0) timers.Add(t with { due = t.due + t.rate });
 			t.who.Call(t.method);
 		}
 		objects.RemoveAll(o => !o);

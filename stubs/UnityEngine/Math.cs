@@ -42,7 +42,6 @@ public static class Mathf {
 
 public static class Random {
 	static System.Random random = new();
-	// The int max is left out, the float max may come.
 	public static int Range(int min, int max) => random.Next(min, max);
 	public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 }

@@ -12,7 +12,6 @@ public class Rigidbody2D : Component {
 	public void AddForce(Vector2 f) => force = new Vector2(force.x + f.x, force.y + f.y);
 	public void AddTorque(float t) => torque += t;
 
-	// Gravity, the forces added since the last step (mass 1) and drag, then the move.
 	internal void Step(float dt) {
 		float slow = 1 / (1 + dt * drag);
 		velocity = new Vector2((velocity.x + force.x * dt) * slow, (velocity.y + (force.y - 9.81f) * dt) * slow);
@@ -24,7 +23,6 @@ public class Rigidbody2D : Component {
 	}
 }
 
-// A box, scaled by its object's scale.
 public class Collider2D : Component {
 	public Vector2 size = new Vector2(1, 1);
 	public bool isTrigger;
@@ -41,14 +39,12 @@ public class Camera : Component {
 
 public class Renderer : Component {
 	public int sortingOrder;
-	// Inside the view of a camera: orthographicSize above and below its centre, 16:9 wide.
 	public bool isVisible => Engine.Alive<Camera>().Any(c =>
 		MathF.Abs(transform.position.x - c.transform.position.x) <= c.orthographicSize * 16 / 9 &&
 		MathF.Abs(transform.position.y - c.transform.position.y) <= c.orthographicSize);
 }
 
-// The clip of a particle: its event's message is sent when its length is over, as Unity's animation
-// event on the clip's last frame does.
+// A particle's clip: sends its event's message when its length is over.
 public class Animation : MonoBehaviour {
 	public float length = 0.5f;
 	public string eventName;
@@ -93,7 +89,7 @@ public static class Physics2D {
 		MathF.Abs(a.transform.position.x - b.transform.position.x) < a.Half.x + b.Half.x &&
 		MathF.Abs(a.transform.position.y - b.transform.position.y) < a.Half.y + b.Half.y;
 
-	// A body whose solid box sinks into a solid box without a body is set back on top of it and stops falling.
+	// A body sunk into a solid box without a body is set back on top of it.
 	static void Support(Collider2D body, Collider2D ground) {
 		var r = body.rigidbody2D;
 		if (body.isTrigger || ground.isTrigger || !r || r.isKinematic || ground.rigidbody2D) return;
