@@ -18,8 +18,9 @@ public static class Game {
 
 	public static void Start() {
 		Level("IntroScene", () => new GameObject("Menu").AddComponent<MENU_Intro>());
-		Level("EndScene", () => new GameObject("Menu").AddComponent<MENU_End>());
-		Level("DiedScene", () => new GameObject("Menu").AddComponent<MENU_End>());
+		Action menu = () => new GameObject("Menu").AddComponent<MENU_End>();
+		Level("EndScene", menu);
+		Level("DiedScene", menu);
 		Level("MainScene", MainScene);
 		Engine.Load("IntroScene");
 	}

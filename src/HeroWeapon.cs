@@ -3,7 +3,7 @@ using UnityEngine;
 public class HeroWeapon : MonoBehaviour {
 
 [HideInInspector] public bool hitting;
-// The pivot rests raised behind and, on a swing, turns over the top and down through the front over swingSteps physics steps.
+// The pivot rests raised behind; a swing turns it over the top and down through the front.
 public float restAngle = 150;
 public float swingAngle = 180;
 public int swingSteps = 15;

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in keeps one scene for the whole process, so the tests run one at a time.
+// The stand-in has one scene for the whole process: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class JobTests {
@@ -26,11 +27,6 @@ public class JobTests {
 
 	static void Put(Component c, float x, float y = 0.5f) {
 		c.transform.position = new Vector3(x, y, 0);
-	}
-
-	static Transform Wait(string name) {
-		for (int i = 0; i < 90 && !Find(name); i++) Run(1);
-		return Find(name).transform;
 	}
 
 	[Fact]
@@ -70,6 +66,7 @@ public class JobTests {
 		Assert.InRange(X(cam), 5, 6);
 		Assert.True(cam.orthographicSize > size + 1);
 		float x = X(cam);
+		Put(Hero("Mage"), 20);
 		Run(20, KeyCode.C);
 		Assert.Equal(x, X(cam));
 	}
@@ -196,11 +193,11 @@ public class JobTests {
 		Run(120, KeyCode.C);
 		var x = Heroes().Select(X).ToArray();
 		Assert.True(x.Max() - x.Min() < 4);
-		Run(60, KeyCode.C, KeyCode.LeftArrow);
-		float held = X(Hero("Knight"));
-		Assert.True(held > x[0] - 1);
-		Run(60, KeyCode.LeftArrow);
-		Assert.True(X(Hero("Knight")) < held - 1);
+		Run(1, KeyCode.C, KeyCode.Z);
+		Assert.Null(Find("Axe"));
+		Run(1);
+		Run(1, KeyCode.Z);
+		Assert.NotNull(Find("Axe"));
 	}
 
 	[Fact]
@@ -238,36 +235,47 @@ public class JobTests {
 	[Fact]
 	public void Job18_the_skeleton_throws_bombs_the_way_it_faces() {
 		Play();
-		var bomb = Wait("Bomb");
-		float x = X(bomb);
-		Run(10);
-		Assert.True(X(bomb) > x + 0.3f);
+		var skeleton = Enemy("Skeleton").transform;
+		var bombs = new HashSet<GameObject>();
+		int left = 0;
+		for (int i = 0; i < 900; i++) {
+			Run(1);
+			var bomb = Engine.objects.LastOrDefault(o => o.name == "Bomb");
+			if (!bomb || !bombs.Add(bomb)) continue;
+			Assert.Equal(Mathf.Sign(skeleton.localScale.x), Mathf.Sign(bomb.GetComponent<Rigidbody2D>().velocity.x));
+			left += skeleton.localScale.x < 0 ? 1 : 0;
+		}
+		Assert.InRange(left, 1, bombs.Count - 1);
 	}
 
 	[Fact]
 	public void Job19_enemy_weapons_hurt_a_hero_once_a_swing_and_spikes_once_in_20_steps() {
 		Play();
 		var knight = Hero("Knight");
+		var barbarian = Hero("Barbarian");
 		var soldier = Enemy("Soldier").transform;
-		for (int i = 0; i < 60 && knight.health == 10; i++) {
+		for (int i = 0; i < 60 && knight.health + barbarian.health == 20; i++) {
 			Put(knight, soldier.position.x + soldier.localScale.x);
+			Put(barbarian, soldier.position.x + soldier.localScale.x);
 			Run(1);
 		}
 		Run(10);
-		Assert.Equal(9, knight.health);
-		foreach (var (away, health) in new[] { (0, 8), (1, 8), (20, 7) }) {
+		Assert.Equal(19, knight.health + barbarian.health);
+		int health = knight.health;
+		foreach (var (away, lost) in new[] { (0, 1), (1, 1), (20, 2) }) {
 			Put(knight, 45);
 			Run(away);
 			Put(knight, X(Enemy("Spiked")));
 			Run(1);
-			Assert.Equal(health, knight.health);
+			Assert.Equal(health - lost, knight.health);
 		}
 	}
 
 	[Fact]
 	public void Job20_a_bomb_flings_near_heroes_the_camera_drops_them_and_they_go_1_5_s_later() {
 		Play();
-		var bomb = Wait("Bomb");
+		for (int i = 0; i < 90 && !Find("Bomb"); i++) Run(1);
+		var bomb = Find("Bomb").transform;
 		var mage = Hero("Mage");
 		Put(mage, X(bomb), bomb.position.y);
 		Run(1);

@@ -26,7 +26,7 @@ public class Rigidbody2D : Component {
 public class Collider2D : Component {
 	public Vector2 size = new Vector2(1, 1);
 	public bool isTrigger;
-	internal Vector2 Half => new Vector2(MathF.Abs(size.x * transform.lossyScale.x) / 2, MathF.Abs(size.y * transform.lossyScale.y) / 2);
+	internal Vector2 Half => new Vector2(MathF.Abs(size.x * transform.localScale.x) / 2, MathF.Abs(size.y * transform.localScale.y) / 2);
 }
 
 public class Collision2D {
