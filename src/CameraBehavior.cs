@@ -19,7 +19,7 @@ public class CameraBehavior : MonoBehaviour {
 	void FindAverage()
 	{
 		back = Mathf.Infinity;
-		front = 0;
+		front = -Mathf.Infinity;
 		float pos = 0;
 		foreach(GameObject h in heroes){
 			if(h)
@@ -35,7 +35,7 @@ public class CameraBehavior : MonoBehaviour {
 		}
 		// No living hero leaves back at infinity, so the camera holds still and the game-over
 		// scene loads once.
-		if(back == Mathf.Infinity || front == 0)
+		if(back == Mathf.Infinity || front == -Mathf.Infinity)
 		{
 			front = transform.position.x;
 			back = transform.position.x;

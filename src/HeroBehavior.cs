@@ -104,7 +104,7 @@ private CameraBehavior cam;
 				reunite = true;
 				rigidbody2D.AddForce(new Vector2(50*Mathf.Sign(cam.transform.position.x+randomPlace-transform.position.x), 0));
 			}
-		}else if(Input.GetKeyUp(KeyCode.C)){
+		}else if(reunite || Input.GetKeyUp(KeyCode.C)){
 			reunite = false;
 			// A tiny push keeps velocity x nonzero so facing updates.
 			rigidbody2D.AddForce(new Vector3(0.1f,0,0));

@@ -82,6 +82,9 @@ public class JobTests {
 	[Fact]
 	public void Job06_with_no_hero_left_DiedScene_loads_1_5_s_later() {
 		Play();
+		foreach (var h in Heroes()) Put(h, -2);
+		Run(100);
+		Assert.Equal("MainScene", Application.loadedLevelName);
 		foreach (var h in Heroes()) h.health = 0;
 		Run(80);
 		Assert.Equal("MainScene", Application.loadedLevelName);

@@ -44,7 +44,6 @@ public class Renderer : Component {
 		MathF.Abs(transform.position.y - c.transform.position.y) <= c.orthographicSize);
 }
 
-// A particle's clip: sends its event's message when its length is over.
 public class Animation : MonoBehaviour {
 	public float length = 0.5f;
 	public string eventName;
