@@ -35,7 +35,7 @@ public class CameraBehavior : MonoBehaviour {
 		}
 		// No living hero leaves back at infinity, so the camera holds still and the game-over
 		// scene loads once.
-		if(back == Mathf.Infinity || front == -Mathf.Infinity)
+		if(back == Mathf.Infinity)
 		{
 			front = transform.position.x;
 			back = transform.position.x;
